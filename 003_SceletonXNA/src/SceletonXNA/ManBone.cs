@@ -3,13 +3,13 @@ using GestureLibrary.Api;
 namespace SceletonXNA
 {
     /// <summary>
-    /// A link between two joints. Both ends start as None until the constructor sets them.
+    /// A link between two joints. Both ends start as End until the constructor sets them.
     /// </summary>
     public sealed class ManBone
     {
         bool _seat; //Указывает является ли данная часть частью верхнего или нижнего скилетов 
-        private senseJointType _from = senseJointType.None;
-        private senseJointType _to = senseJointType.None;
+        private senseJointType _from = senseJointType.End;
+        private senseJointType _to = senseJointType.End;
 
         /// <summary>
         /// f and t become From and To, and s becomes Seat.

@@ -56,7 +56,7 @@ namespace SceletonXNA
             symmetric=3,
             body=4,
         }
-        senseJointType appointmentJoint = senseJointType.NotDefined;
+        senseJointType appointmentJoint = senseJointType.End;
 
         //точки каркаса фигуры
         Vector3[] points = new Vector3[]{
@@ -89,26 +89,26 @@ namespace SceletonXNA
         /// </summary>
         ManBone[] bones = new ManBone[]
         {
-                new ManBone(senseJointType.hipcenter, senseJointType.spine,true),
-                new ManBone(senseJointType.spine, senseJointType.shouldercenter,true),
-                new ManBone(senseJointType.shouldercenter, senseJointType.head,true),
-                new ManBone(senseJointType.shouldercenter, senseJointType.shoulderleft,true),
+                new ManBone(senseJointType.HipCenter, senseJointType.Spine,true),
+                new ManBone(senseJointType.Spine, senseJointType.ShoulderCenter,true),
+                new ManBone(senseJointType.ShoulderCenter, senseJointType.Head,true),
+                new ManBone(senseJointType.ShoulderCenter, senseJointType.ShoulderLeft,true),
 
-                new ManBone(senseJointType.shoulderleft, senseJointType.elbowleft,true),
-                new ManBone(senseJointType.elbowleft, senseJointType.wristleft,true),
-                new ManBone(senseJointType.wristleft, senseJointType.handleft,true),
-                new ManBone(senseJointType.shouldercenter, senseJointType.shoulderright,true),
-                new ManBone(senseJointType.shoulderright, senseJointType.elbowright,true),
-                new ManBone(senseJointType.elbowright, senseJointType.wristright,true),
-                new ManBone(senseJointType.wristright, senseJointType.handright,true),
-                new ManBone(senseJointType.hipcenter, senseJointType.hipleft,false),
-                new ManBone(senseJointType.hipleft, senseJointType.kneeleft,false),
-                new ManBone(senseJointType.kneeleft, senseJointType.ankleleft,false),
-                new ManBone(senseJointType.ankleleft, senseJointType.footleft,false),
-                new ManBone(senseJointType.hipcenter, senseJointType.hipright,false),
-                new ManBone(senseJointType.hipright, senseJointType.kneeright,false),
-                new ManBone(senseJointType.kneeright, senseJointType.ankleright,false),
-                new ManBone(senseJointType.ankleright, senseJointType.footright,false)
+                new ManBone(senseJointType.ShoulderLeft, senseJointType.ElbowLeft,true),
+                new ManBone(senseJointType.ElbowLeft, senseJointType.WristLeft,true),
+                new ManBone(senseJointType.WristLeft, senseJointType.HandLeft,true),
+                new ManBone(senseJointType.ShoulderCenter, senseJointType.ShoulderRight,true),
+                new ManBone(senseJointType.ShoulderRight, senseJointType.ElbowRight,true),
+                new ManBone(senseJointType.ElbowRight, senseJointType.WristRight,true),
+                new ManBone(senseJointType.WristRight, senseJointType.HandRight,true),
+                new ManBone(senseJointType.HipCenter, senseJointType.HipLeft,false),
+                new ManBone(senseJointType.HipLeft, senseJointType.KneeLeft,false),
+                new ManBone(senseJointType.KneeLeft, senseJointType.AnkleLeft,false),
+                new ManBone(senseJointType.AnkleLeft, senseJointType.FootLeft,false),
+                new ManBone(senseJointType.HipCenter, senseJointType.HipRight,false),
+                new ManBone(senseJointType.HipRight, senseJointType.KneeRight,false),
+                new ManBone(senseJointType.KneeRight, senseJointType.AnkleRight,false),
+                new ManBone(senseJointType.AnkleRight, senseJointType.FootRight,false)
         };
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace SceletonXNA
             // Cleared first, so an undefined joint leaves no arm to draw. Null marks also leave
             // nothing, and _arm and appointmentJoint keep their old values.
             sceletonArm = null;
-            if (baseSenseJoint == senseJointType.NotDefined || appSenseJoint == senseJointType.NotDefined)
+            if (baseSenseJoint == senseJointType.End || appSenseJoint == senseJointType.End)
                 return;
             if (marks != null)
             {

@@ -210,11 +210,11 @@ namespace IxveMex
 			// 
 			this.shemaMenControl1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 			| System.Windows.Forms.AnchorStyles.Left)));
-			this.shemaMenControl1.AppBone = GestureLibrary.Api.senseJointType.JointType_SpineShoulder;
+			this.shemaMenControl1.AppBone = GestureLibrary.Api.senseJointType.ShoulderCenter;
 			this.shemaMenControl1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.shemaMenControl1.Enabled = false;
 			this.shemaMenControl1.Location = new System.Drawing.Point(444, 30);
-			this.shemaMenControl1.MainBone = GestureLibrary.Api.senseJointType.JointType_SpineShoulder;
+			this.shemaMenControl1.MainBone = GestureLibrary.Api.senseJointType.ShoulderCenter;
 			this.shemaMenControl1.Mask = null;
 			this.shemaMenControl1.Name = Licensing.StringTable.GetString(7926);
 			this.shemaMenControl1.PlayMarks = null;

@@ -57,7 +57,7 @@ namespace IxveMex
         /// </summary>
         public void UpdateCodeGeneratorTarget(bool enableCodeGen)
         {
-            (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.right, senseJointType.JointType_SpineShoulder, senseJointType.JointType_SpineShoulder, null);
+            (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.right, senseJointType.ShoulderCenter, senseJointType.ShoulderCenter, null);
             // The arm drawing is reset first, so UpdateTrace starts from the default SpineShoulder
             // pair and redraws only for a current selection.
             codeGeneratorControl.Enabled = enableCodeGen;
@@ -183,7 +183,7 @@ namespace IxveMex
             // The index is -1 after the list is cleared or reset, and then nothing is loaded.
             if (sel >= 0)
             {
-                (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.right, senseJointType.JointType_SpineShoulder, senseJointType.JointType_SpineShoulder, null);
+                (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.right, senseJointType.ShoulderCenter, senseJointType.ShoulderCenter, null);
                 string record = comboBox.Items[sel].ToString();
                 textBoxExName.Text = "";
                 openRecord(record);
@@ -264,9 +264,9 @@ namespace IxveMex
             navigateXNAControl1.OnArm(mode);
             if (selected.Length > 0)
             {
-                (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.right, senseJointType.JointType_SpineShoulder, senseJointType.JointType_SpineShoulder, null);
+                (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.right, senseJointType.ShoulderCenter, senseJointType.ShoulderCenter, null);
                 // Defaults for a mode that matches none of the branches below.
-                shemaMenControl1.MainBone = shemaMenControl1.AppBone = senseJointType.JointType_SpineShoulder;
+                shemaMenControl1.MainBone = shemaMenControl1.AppBone = senseJointType.ShoulderCenter;
                 if (mode == ShemaMenControl.ModeSelect.twoSelect)
                 {
                     senseJointType mirrorBone = selected[0].FindSymmetricBone();
@@ -276,14 +276,14 @@ namespace IxveMex
                 }
                 if (mode == ShemaMenControl.ModeSelect.bodySelect)
                 {
-                    (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.body, selected[0], senseJointType.JointType_Neck, marks);
+                    (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.body, selected[0], senseJointType.ShoulderCenter, marks);
                     shemaMenControl1.MainBone = selected[0];
-                    shemaMenControl1.AppBone = senseJointType.JointType_Neck;
+                    shemaMenControl1.AppBone = senseJointType.ShoulderCenter;
                 }
                 if (mode == ShemaMenControl.ModeSelect.oneSelect)
                 {
                     shemaMenControl1.MainBone = selected[0];
-                    shemaMenControl1.AppBone = senseJointType.JointType_SpineShoulder;
+                    shemaMenControl1.AppBone = senseJointType.ShoulderCenter;
                 }
                 // Runs after MainBone and AppBone are set, so it shows the pair used for analysis.
                 shemaMenControl1.PrintMarkInfo();
@@ -292,7 +292,7 @@ namespace IxveMex
                 {
                     // The second joint passed here matches the AppBone chosen above for the same
                     // mode.
-                    codeGeneratorControl.analizTrace(marks, selected[0], senseJointType.JointType_SpineShoulder);
+                    codeGeneratorControl.analizTrace(marks, selected[0], senseJointType.ShoulderCenter);
                 }
                 if (mode == ShemaMenControl.ModeSelect.twoSelect)
                 {
@@ -301,7 +301,7 @@ namespace IxveMex
                 }
                 if (mode == ShemaMenControl.ModeSelect.bodySelect)
                 {
-                    codeGeneratorControl.analizTrace(marks, selected[0], senseJointType.JointType_Neck);
+                    codeGeneratorControl.analizTrace(marks, selected[0], senseJointType.ShoulderCenter);
                 }
             }
         }

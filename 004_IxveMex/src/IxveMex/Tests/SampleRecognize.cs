@@ -77,7 +77,7 @@ namespace IxveMex.Tests
             // Each gesture is a name, the joint it tracks, and an ordered list that alternates
             // pauses and actions, starting and ending with a pause. The name must match a case in
             // sighSenseRecognizerTarget for anything to be shown.
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture1 = new GestureLibrary.senseGesture.ixveMexActionGesture("z", senseJointType.WRIST_RIGHT);
+            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture1 = new GestureLibrary.senseGesture.ixveMexActionGesture("z", senseJointType.WristRight);
             newActionGesture1.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
             newActionGesture1.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
             newActionGesture1.SetBreakGestureTime(GestureLibrary.senseGesture.ixveMexActionGesture.BreakGesture.Middle);
@@ -92,7 +92,7 @@ namespace IxveMex.Tests
             newActionGesture1.AddAction(new GestureLibrary.senseGesture.ixveMexPause(5, 60));
             _manager.AddGesture(newActionGesture1);
 
-         GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture2 = new GestureLibrary.senseGesture.ixveMexActionGesture("bye", senseJointType.WRIST_RIGHT);
+         GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture2 = new GestureLibrary.senseGesture.ixveMexActionGesture("bye", senseJointType.WristRight);
             newActionGesture2.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
             newActionGesture2.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
             newActionGesture2.SetBreakGestureTime(GestureLibrary.senseGesture.ixveMexActionGesture.BreakGesture.Middle);
@@ -108,7 +108,7 @@ namespace IxveMex.Tests
             newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
             _manager.AddGesture(newActionGesture2);
 
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture4 = new GestureLibrary.senseGesture.ixveMexActionGesture("hello", senseJointType.WRIST_RIGHT);
+            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture4 = new GestureLibrary.senseGesture.ixveMexActionGesture("hello", senseJointType.WristRight);
 
             newActionGesture4.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
             newActionGesture4.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
@@ -123,7 +123,7 @@ namespace IxveMex.Tests
             _manager.AddGesture(newActionGesture4);
 
             // This is the only gesture on the left wrist.
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture5 = new GestureLibrary.senseGesture.ixveMexActionGesture("left_square", senseJointType.WRIST_LEFT);
+            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture5 = new GestureLibrary.senseGesture.ixveMexActionGesture("left_square", senseJointType.WristLeft);
 
             newActionGesture5.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
             newActionGesture5.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
@@ -140,7 +140,7 @@ namespace IxveMex.Tests
             _manager.AddGesture(newActionGesture5);
 
             // This tracks the right knee, with two actions between three pauses.
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture6 = new GestureLibrary.senseGesture.ixveMexActionGesture("right_knee_up", senseJointType.KNEE_RIGHT);
+            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture6 = new GestureLibrary.senseGesture.ixveMexActionGesture("right_knee_up", senseJointType.KneeRight);
 
             newActionGesture6.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
             newActionGesture6.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
@@ -152,7 +152,7 @@ namespace IxveMex.Tests
             newActionGesture6.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
             _manager.AddGesture(newActionGesture6);
 
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture7 = new GestureLibrary.senseGesture.ixveMexActionGesture("triangle", senseJointType.HAND_RIGHT);
+            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture7 = new GestureLibrary.senseGesture.ixveMexActionGesture("triangle", senseJointType.HandRight);
 
             newActionGesture7.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
             newActionGesture7.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
@@ -267,8 +267,8 @@ namespace IxveMex.Tests
         private void timer_Tick(object sender, EventArgs e)
         {
             // If either joint is missing, the tick draws nothing and waits for the next one.
-            HandRightPos = _manager.ixveMexGetJoint(senseJointType.HAND_RIGHT, 0);
-            ShoulderCenterPos = _manager.ixveMexGetJoint(senseJointType.SHOULDER_CENTER, 0);            
+            HandRightPos = _manager.ixveMexGetJoint(senseJointType.HandRight, 0);
+            ShoulderCenterPos = _manager.ixveMexGetJoint(senseJointType.ShoulderCenter, 0);            
             if (HandRightPos == null || ShoulderCenterPos == null)
             {
                 return;
