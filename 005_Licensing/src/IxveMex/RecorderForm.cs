@@ -206,9 +206,8 @@ namespace IxveMex
                 return;
             }
 
-            // The display treats _timestamp as microseconds, since one TimeSpan tick is 100 ns:
-            // 1,500,000 becomes 15,000,000 ticks and shows as "1500.00 ms".
-            var ticks = new TimeSpan(_timestamp*10L);
+            // _timestamp is in milliseconds, the sensor's unit: 1500 shows as "1500.00 ms".
+            var ticks = TimeSpan.FromMilliseconds(_timestamp);
 
             _skeltonCount.Text = _skelInfo.Count.ToString();
             _elapsedInfo.Text = ticks.TotalMilliseconds.ToString("0.00") + " ms";
