@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Bounce;
-using GeoVolume3d;
 using GeoVolume3dXNA4;
 using XNAGraphicsDevice;
 namespace part3dLibraryXNA.Utils

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Bounce;
-using GeoVolume3d;
 using GeoVolume3dXNA4;
 using XNAGraphicsDevice;
 namespace renderer3DXNA4.Utils
