@@ -107,6 +107,15 @@ namespace GestureLibrary.AnalizatorRealTime
 
 
         /// <summary>
+        /// The mark index places back, 0 the newest; null past the filled slots.
+        /// </summary>
+        public IMark Get(int index)
+        {
+            if (index < 0 || index >= _sizeBuffer) return null;
+            return _marks[index];
+        }
+
+        /// <summary>
         /// Returns the first joint of the given type, or null when mark is null or holds none.
         /// </summary>
         public static IJoint FindJoint(IMark mark, senseJointType type)

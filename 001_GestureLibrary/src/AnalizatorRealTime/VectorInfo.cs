@@ -9,7 +9,7 @@ namespace GestureLibrary.AnalizatorRealTime
     public struct VectorInfo
     {
         public enum AxisStatus
-        { XY,Z,XYZ,Roll,Yaw}
+        { XY,Z,XYZ,Roll,Yaw,PLUS}
 
         public enum StatusVector
         {

@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using GestureLibrary.AnalizatorRealTime;
+using GestureLibrary.Api;
+
+namespace GestureLibrary.senseGesture
+{
+    /// <summary>
+    /// Keeps the latest marks, feeds each action gesture its joint and tests the gestures on each
+    /// frame. A recognition raises the static sighSenseRecognizerTarget event.
+    /// </summary>
+    public class ixveMexGestureManager
+    {
+        public delegate void sighSenseRecognizerHandler(string name, float probability, long time);
+
+        public static event sighSenseRecognizerHandler sighSenseRecognizerTarget;
+
+        private readonly MarkArray _marks = new MarkArray(300, "manager");
+        private readonly List<ixveMexActionGesture> _actionGestures = new List<ixveMexActionGesture>();
+        private readonly List<ixveMexUnionGesture> _unionGestures = new List<ixveMexUnionGesture>();
+
+        public void AddGesture(ixveMexGesture gesture)
+        {
+            if (gesture.GestureType == ixveMexGesture.Type.UnionGesture)
+                _unionGestures.Add((ixveMexUnionGesture)gesture);
+            else
+                _actionGestures.Add((ixveMexActionGesture)gesture);
+        }
+
+        /// <summary>
+        /// Keeps a copy of the mark and feeds each action gesture its joint's place relative to
+        /// ShoulderCenter.
+        /// </summary>
+        public void Set(IMark mark)
+        {
+            _marks.Set(mark);
+            IJoint center = MarkArray.FindJoint(mark, senseJointType.ShoulderCenter);
+            foreach (ixveMexActionGesture gesture in _actionGestures)
+                gesture.Smart.Set(MarkArray.FindJoint(mark, gesture.Joint).Place - center.Place, mark.TimeStamp);
+        }
+
+        /// <summary>
+        /// A matched action gesture starts afresh, so one performance is recognised once. Union
+        /// gestures are then tested on the gestures recognised in this frame.
+        /// </summary>
+        public void TestGesture()
+        {
+            IMark mark = _marks.Get(0);
+            if (mark == null)
+                return;
+            List<GestureInfo> recognised = new List<GestureInfo>();
+            foreach (ixveMexActionGesture gesture in _actionGestures)
+            {
+                if (!gesture.Test())
+                    continue;
+                gesture.Smart.Clear();
+                recognised.Add(new GestureInfo(gesture.Name, 1.0f, mark.TimeStamp, gesture.GenEvent));
+            }
+            foreach (ixveMexUnionGesture union in _unionGestures)
+            {
+                GestureInfo info = union.TestGesture(recognised);
+                if (info != null)
+                    recognised.Add(info);
+            }
+            foreach (GestureInfo info in recognised)
+                if (info.GenEvent && sighSenseRecognizerTarget != null)
+                    sighSenseRecognizerTarget(info.Name, info.Probability, info.TimeStamp);
+        }
+
+        /// <summary>
+        /// The joint of the mark time frames back, 0 the newest; null when there is none.
+        /// </summary>
+        public IJoint ixveMexGetJoint(senseJointType joint, long time)
+        {
+            return MarkArray.FindJoint(_marks.Get((int)time), joint);
+        }
+    }
+}
