@@ -300,8 +300,8 @@ namespace DorroDex
 				chkElbowLeft.Checked,
 				chkElbowRight.Checked,
 				chkHipCenter.Checked,
-				FingerType.Empty,
-				FingerType.Empty);
+				FingerType.Undef,
+				FingerType.Undef);
 
 			retMask.Seat = Seat;
 			return retMask;

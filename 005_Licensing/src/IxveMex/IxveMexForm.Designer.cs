@@ -1,3 +1,5 @@
+using IxveMex.Utils;
+
 namespace IxveMex
 {
 	sealed partial class IxveMexForm

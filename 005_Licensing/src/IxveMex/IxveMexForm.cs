@@ -9,6 +9,7 @@ using GestureLibrary.Utils;
 using IxveMex.Utils;
 using Licensing;
 using Vector3 = Microsoft.Xna.Framework.Vector3;
+using BoundingBox = Microsoft.Xna.Framework.BoundingBox;
 
 namespace IxveMex
 {
@@ -57,7 +58,7 @@ namespace IxveMex
         /// </summary>
         public void UpdateCodeGeneratorTarget(bool enableCodeGen)
         {
-            (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.right, senseJointType.ShoulderCenter, senseJointType.ShoulderCenter, null);
+            (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.none, senseJointType.ShoulderCenter, senseJointType.ShoulderCenter, null);
             // The arm drawing is reset first, so UpdateTrace starts from the default SpineShoulder
             // pair and redraws only for a current selection.
             codeGeneratorControl.Enabled = enableCodeGen;
@@ -183,7 +184,7 @@ namespace IxveMex
             // The index is -1 after the list is cleared or reset, and then nothing is loaded.
             if (sel >= 0)
             {
-                (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.right, senseJointType.ShoulderCenter, senseJointType.ShoulderCenter, null);
+                (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.none, senseJointType.ShoulderCenter, senseJointType.ShoulderCenter, null);
                 string record = comboBox.Items[sel].ToString();
                 textBoxExName.Text = "";
                 openRecord(record);
@@ -264,13 +265,13 @@ namespace IxveMex
             navigateXNAControl1.OnArm(mode);
             if (selected.Length > 0)
             {
-                (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.right, senseJointType.ShoulderCenter, senseJointType.ShoulderCenter, null);
+                (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.none, senseJointType.ShoulderCenter, senseJointType.ShoulderCenter, null);
                 // Defaults for a mode that matches none of the branches below.
                 shemaMenControl1.MainBone = shemaMenControl1.AppBone = senseJointType.ShoulderCenter;
                 if (mode == ShemaMenControl.ModeSelect.twoSelect)
                 {
                     senseJointType mirrorBone = selected[0].FindSymmetricBone();
-                    (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.both, selected[0], mirrorBone, marks);
+                    (xnaVisual1.Project as SceletonXNA.SceletonProject).SetDrawArm(SceletonXNA.SceletonProject.Arm.symmetric, selected[0], mirrorBone, marks);
                     shemaMenControl1.MainBone = selected[0];
                     shemaMenControl1.AppBone = mirrorBone;
                 }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Licensing;
-using DorroDex.ShemaMenControl;
+using static DorroDex.ShemaMenControl;
 using SceletonXNA;
 
 namespace IxveMex
@@ -72,27 +72,27 @@ namespace IxveMex
 
         private void radioButtonNoTrajektory_CheckedChanged(object sender, EventArgs e)
         {
-            this.project.ShowTrajectory = SceletonProject.Trajectory.noTrajectory;
+            this.project.ShowTrajectory = SceletonProject.Trajectory.All;
         }
 
         private void radioButtonAllWay_CheckedChanged(object sender, EventArgs e)
         {
-            this.project.ShowTrajectory = SceletonProject.Trajectory.hideTrajectory;
+            this.project.ShowTrajectory = SceletonProject.Trajectory.Selected;
         }
 
         private void radioButtonLast100Frames_CheckedChanged(object sender, EventArgs e)
         {
-            this.project.ShowTrajectory = SceletonProject.Trajectory.limitTrajectory;
+            this.project.ShowTrajectory = SceletonProject.Trajectory.Stepped;
         }
 
         private void radioButtonLast25Frames_CheckedChanged(object sender, EventArgs e)
         {
-            this.project.ShowTrajectory = SceletonProject.Trajectory.hideold;
+            this.project.ShowTrajectory = SceletonProject.Trajectory.Played;
         }
 
         private void radioButtonNoTrajectory_CheckedChanged(object sender, EventArgs e)
         {
-            this.project.ShowTrajectory = SceletonProject.Trajectory.isstrajectory;
+            this.project.ShowTrajectory = SceletonProject.Trajectory.None;
         }
 
         private void buttonSnap_Click(object sender, EventArgs e)

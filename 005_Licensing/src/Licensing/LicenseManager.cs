@@ -19,7 +19,7 @@ namespace Licensing
         /// This is evaluated when the type is first used, so the WMI queries in MachineID run at
         /// that point, once per process.
         /// </summary>
-        protected static string HardwareId = IxveMex.Licensing.MachineID.Value();
+        protected static string HardwareId = MachineID.Value();
         protected static bool EvaluationFlag = false;
         protected static bool FeatureFlag = false;
         protected static bool LicenseValidFlag = false;

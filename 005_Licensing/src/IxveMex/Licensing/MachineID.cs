@@ -4,7 +4,7 @@ using System.Management;
 using System.Security.Cryptography;
 using Licensing;
 
-namespace IxveMex.Licensing
+namespace Licensing
 {
     public sealed class MachineID
     {
