@@ -26,6 +26,21 @@ namespace Tests
             return file;
         }
 
+        /// <summary>
+        /// Frames come on the synchronisation context of the thread that started the sensor (a
+        /// form's, once a test made one), so the test pumps messages while it waits.
+        /// </summary>
+        public static bool Pump(Func<bool> done)
+        {
+            DateTime until = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < until)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(5);
+            }
+            return done();
+        }
+
         static float[] Frame(float x)
         {
             return Enumerable.Range(0, 20).SelectMany(i => new[] { x + i / 1000f, 0.5f, 2f }).ToArray();
@@ -38,12 +53,11 @@ namespace Tests
             KinectDriver driver = new KinectDriver();
             List<IMark> marks = new List<IMark>();
             List<Image> images = new List<Image>();
-            ManualResetEvent done = new ManualResetEvent(false);
             driver.Init();
             driver.VideoProvider.OnNewFrame += image => images.Add(image);
-            driver.SkeletonTracker.OnSkeletonEvent += mark => { marks.Add(mark); if (marks.Count == 3) done.Set(); };
+            driver.SkeletonTracker.OnSkeletonEvent += mark => marks.Add(mark);
 
-            Assert.True(done.WaitOne(5000));
+            Assert.True(Pump(() => marks.Count == 3));
             driver.Stop();
 
             Assert.Equal(new long[] { 0, 33, 66 }, marks.Select(m => m.TimeStamp));
