@@ -148,19 +148,31 @@ namespace Tests
         [Fact]
         public void UnionGestureFiresOnItsParts()
         {
-            ixveMexGestureManager manager = new ixveMexGestureManager();
             float[][] stroke = { Hello[0] };
-            manager.AddGesture(Gesture("right", senseJointType.WristRight, stroke));
-            manager.AddGesture(Gesture("left", senseJointType.WristLeft, stroke));
-            manager.AddGesture(new ixveMexUnionGesture("both", true, new[] { "right", "left" }, 0, 5));
-            List<float[]> right = Strokes(stroke);
-            List<float[]> left = Strokes(stroke, 15, (int)senseJointType.WristLeft);
-            Play(manager, right.Select((f, k) => { f[3 * (int)senseJointType.WristLeft] = left[k][3 * (int)senseJointType.WristLeft]; f[3 * (int)senseJointType.WristLeft + 1] = left[k][3 * (int)senseJointType.WristLeft + 1]; return f; }).ToList());
-            Assert.Equal(new[] { "right", "left", "both" }, _events);
-
-            _events.Clear();
-            Play(manager, right.Take(60).ToList());
-            Assert.DoesNotContain("both", _events);
+            // The left wrist ends the stroke leftDelay frames after the right one, the right elbow
+            // (not a part of the union) two frames after the left.
+            Func<int, List<string>> play = leftDelay =>
+            {
+                ixveMexGestureManager manager = new ixveMexGestureManager();
+                manager.AddGesture(Gesture("right", senseJointType.WristRight, stroke));
+                manager.AddGesture(Gesture("left", senseJointType.WristLeft, stroke));
+                manager.AddGesture(Gesture("elbow", senseJointType.ElbowRight, stroke));
+                manager.AddGesture(new ixveMexUnionGesture("both", true, new[] { "right", "left" }, 0, 5));
+                List<float[]> frames = Strokes(stroke);
+                foreach (int[] part in new[] { new[] { (int)senseJointType.WristLeft, leftDelay }, new[] { (int)senseJointType.ElbowRight, leftDelay + 2 } })
+                {
+                    List<float[]> moved = Strokes(stroke, 15, part[0]);
+                    for (int k = 0; k < frames.Count; k++)
+                        for (int c = 0; c < 2; c++)
+                            frames[k][3 * part[0] + c] = moved[Math.Max(0, k - part[1])][3 * part[0] + c];
+                }
+                _events.Clear();
+                Play(manager, frames);
+                return _events.ToList();
+            };
+            Assert.Equal(new[] { "right", "left", "both", "elbow" }, play(0));
+            Assert.Equal(new[] { "right", "left", "both", "elbow" }, play(3));
+            Assert.Equal(new[] { "right", "left", "elbow" }, play(8));
         }
 
         [Fact]

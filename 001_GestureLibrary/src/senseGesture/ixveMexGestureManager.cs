@@ -17,6 +17,8 @@ namespace GestureLibrary.senseGesture
         private readonly MarkArray _marks = new MarkArray(300, "manager");
         private readonly List<ixveMexActionGesture> _actionGestures = new List<ixveMexActionGesture>();
         private readonly List<ixveMexUnionGesture> _unionGestures = new List<ixveMexUnionGesture>();
+        private readonly Dictionary<string, GestureInfo> _latest = new Dictionary<string, GestureInfo>();
+        private readonly Dictionary<ixveMexUnionGesture, long> _unionTimes = new Dictionary<ixveMexUnionGesture, long>();
 
         public void AddGesture(ixveMexGesture gesture)
         {
@@ -39,8 +41,9 @@ namespace GestureLibrary.senseGesture
         }
 
         /// <summary>
-        /// A matched action gesture starts afresh, so one performance is recognised once. Union
-        /// gestures are then tested on the gestures recognised in this frame.
+        /// A matched action gesture starts afresh, so one performance is recognised once. In a frame
+        /// with a recognition, union gestures are tested on each gesture's latest recognition; a
+        /// union does not fire twice on the same parts (the same time).
         /// </summary>
         public void TestGesture()
         {
@@ -55,12 +58,19 @@ namespace GestureLibrary.senseGesture
                 gesture.Smart.Clear();
                 recognised.Add(new GestureInfo(gesture.Name, 1.0f, mark.TimeStamp, gesture.GenEvent));
             }
-            foreach (ixveMexUnionGesture union in _unionGestures)
-            {
-                GestureInfo info = union.TestGesture(recognised);
-                if (info != null)
+            foreach (GestureInfo info in recognised)
+                _latest[info.Name] = info;
+            if (recognised.Count > 0)
+                foreach (ixveMexUnionGesture union in _unionGestures)
+                {
+                    GestureInfo info = union.TestGesture(new List<GestureInfo>(_latest.Values));
+                    long fired;
+                    if (info == null || (_unionTimes.TryGetValue(union, out fired) && fired == info.TimeStamp))
+                        continue;
+                    _unionTimes[union] = info.TimeStamp;
+                    _latest[info.Name] = info;
                     recognised.Add(info);
-            }
+                }
             foreach (GestureInfo info in recognised)
                 if (info.GenEvent && sighSenseRecognizerTarget != null)
                     sighSenseRecognizerTarget(info.Name, info.Probability, info.TimeStamp);

@@ -26,7 +26,7 @@ namespace GestureLibrary.senseGesture
             _minDispersion = minDispersion;
         }
 
-        // из списка входящих в обнаруженные жесты на текущем кадре должно содержаться таковым, что
+        // gestures: the latest recognition of each gesture; every name in _events must be among them
         public GestureInfo TestGesture(List<GestureInfo> gestures)
         {
             
