@@ -28,6 +28,32 @@ namespace Tests
             return marks.ToArray();
         }
 
+        // Both wrists held in front; the line between them turns by degrees about the vertical and
+        // back.
+        static IMark[] TurnRecord(float degrees)
+        {
+            return Enumerable.Range(0, 80).Select(k =>
+            {
+                double a = degrees * Math.PI / 180 * Math.Max(0, Math.Min(1, Math.Min(k - 20, 60 - k) / 10.0));
+                IMark mark = Marks.At(k * 33, 0, 0.4f, 2, senseJointType.WristRight, 0.2f * (float)Math.Cos(a), 0.2f, 2 - 0.2f * (float)Math.Sin(a));
+                mark.Joints[(int)senseJointType.WristLeft].X = -0.2f * (float)Math.Cos(a);
+                mark.Joints[(int)senseJointType.WristLeft].Y = 0.2f;
+                mark.Joints[(int)senseJointType.WristLeft].Z = 2 + 0.2f * (float)Math.Sin(a);
+                return mark;
+            }).ToArray();
+        }
+
+        static string Generate(IMark[] record, string name, senseJointType main, senseJointType app)
+        {
+            using (Form form = new Form())
+            {
+                CodeGeneratorControl control = Shown(form);
+                control.NameGesture = name;
+                control.analizTrace(record, main, app);
+                return ((TextBox)SceneTests.Field(control, "_code")).Text;
+            }
+        }
+
         static CodeGeneratorControl Shown(Form form)
         {
             CodeGeneratorControl control = new CodeGeneratorControl { Dock = DockStyle.Fill };
@@ -104,18 +130,8 @@ namespace Tests
             }
         }
     
-        [Fact]
-        public void GeneratedCodeRecognisesTheRecordPlayedThroughTheSensor()
+        static ixveMexGestureManager Compile(string code)
         {
-            IMark[] record = HandRecord();
-            string code;
-            using (Form form = new Form())
-            {
-                CodeGeneratorControl control = Shown(form);
-                control.NameGesture = "wave";
-                control.analizTrace(record, senseJointType.HandRight, senseJointType.ShoulderCenter);
-                code = ((TextBox)SceneTests.Field(control, "_code")).Text;
-            }
             string source = "using GestureLibrary.Api; using GestureLibrary.AnalizatorRealTime; using GestureLibrary.senseGesture;\n"
                 + "public static class Generated { public static void Register(ixveMexGestureManager manager) {\n" + code + "} }";
             CompilerParameters parameters = new CompilerParameters(new[] { typeof(IMark).Assembly.Location }) { GenerateInMemory = true };
@@ -123,12 +139,19 @@ namespace Tests
             Assert.Empty(compiled.Errors);
             ixveMexGestureManager manager = new ixveMexGestureManager();
             compiled.CompiledAssembly.GetType("Generated").GetMethod("Register").Invoke(null, new object[] { manager });
+            return manager;
+        }
+
+        [Fact]
+        public void GeneratedCodeRecognisesTheRecordPlayedThroughTheSensor()
+        {
+            IMark[] record = HandRecord();
+            ixveMexGestureManager manager = Compile(Generate(record, "wave", senseJointType.HandRight, senseJointType.ShoulderCenter));
+            List<string> names = new List<string>();
+            ixveMexGestureManager.sighSenseRecognizerTarget += (name, probability, time) => names.Add(name);
 
             SensorTests.UseFrames(record.Select(m => m.Joints.SelectMany(j => new[] { j.X, j.Y, j.Z }).ToArray()));
             KinectDriver driver = new KinectDriver();
-            List<string> names = new List<string>();
-            ixveMexGestureManager.sighSenseRecognizerHandler recognized = (name, probability, time) => names.Add(name);
-            ixveMexGestureManager.sighSenseRecognizerTarget += recognized;
             int frames = 0;
             driver.SkeletonTracker.OnSkeletonEvent += mark =>
             {
@@ -139,8 +162,21 @@ namespace Tests
             driver.Init();
             Assert.True(SensorTests.Pump(() => frames == record.Length));
             driver.Stop();
-            ixveMexGestureManager.sighSenseRecognizerTarget -= recognized;
             Assert.Equal(new[] { "wave" }, names);
+
+            // Two-joint mode: the turn of the wrists, not a turn more than twice as far.
+            string turn = Generate(TurnRecord(-30), "turn", senseJointType.WristLeft, senseJointType.WristRight);
+            Assert.Contains("new ixveMexRotate(", turn);
+            foreach (float degrees in new[] { -30f, -70f })
+            {
+                manager = Compile(turn);
+                foreach (IMark mark in TurnRecord(degrees))
+                {
+                    manager.Set(mark);
+                    manager.TestGesture();
+                }
+            }
+            Assert.Equal(new[] { "wave", "turn" }, names);
         }
     }
 }

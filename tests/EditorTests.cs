@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DorroDex;
 using EditorMotionLibrary;
 using GestureLibrary.Api;
+using GestureLibrary.senseGesture;
 using IxveMex;
 using IxveMex.Utils;
 using Licensing;
@@ -20,7 +21,7 @@ namespace Tests
     {
         public void Dispose()
         {
-            foreach (Type type in new[] { typeof(ShemaMenControl), typeof(CodeGeneratorControl) })
+            foreach (Type type in new[] { typeof(ShemaMenControl), typeof(CodeGeneratorControl), typeof(ixveMexGestureManager) })
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
                     if (typeof(Delegate).IsAssignableFrom(field.FieldType))
                         field.SetValue(null, null);

@@ -8,7 +8,9 @@ namespace GestureLibrary.senseGesture
 {
     /// <summary>
     /// A gesture of one joint: pauses and moves in order. The manager feeds the joint's place into
-    /// Smart, and the gesture matches when the newest segments match its actions.
+    /// Smart, and the gesture matches when the newest segments match its actions. A gesture with
+    /// rotations is fed instead the joint and its symmetric joint into Rotator, whose zones it
+    /// matches the same way.
     /// </summary>
     public class ixveMexActionGesture : ixveMexGesture
     {
@@ -34,6 +36,7 @@ namespace GestureLibrary.senseGesture
         private readonly senseJointType _joint;
         private readonly List<ActionUnit> _actions = new List<ActionUnit>();
         private readonly VectorSmart _smart = new VectorSmart();
+        private readonly RotatorSmart _rotator = new RotatorSmart();
         private Scatter _scatter = Scatter.M;
         private Direction _direction = Direction.VERT;
         private BreakGesture _breakGesture = BreakGesture.Middle;
@@ -46,6 +49,8 @@ namespace GestureLibrary.senseGesture
 
         public senseJointType Joint { get { return _joint; } }
         public VectorSmart Smart { get { return _smart; } }
+        public RotatorSmart Rotator { get { return _rotator; } }
+        public bool Rotates { get { return _actions.Exists(a => a.Type == ActionUnit.TypeAction.Rotate); } }
 
         public void AddAction(ActionUnit action) { _actions.Add(action); }
         public void SetScatter(Scatter scatter) { _scatter = scatter; }
@@ -63,7 +68,7 @@ namespace GestureLibrary.senseGesture
             ixveMexPause pause = _actions.Find(a => a is ixveMexPause) as ixveMexPause;
             if (pause == null)
                 return false;
-            VectorInfo[] infos = _smart.Test(pause.PauseRadius, pause.MinLenPause, true);
+            VectorInfo[] infos = Rotates ? _rotator.Test(pause.PauseRadius, pause.MinLenPause, true) : _smart.Test(pause.PauseRadius, pause.MinLenPause, true);
             int n = _actions.Count;
             if (infos.Length < n)
                 return false;
@@ -81,9 +86,14 @@ namespace GestureLibrary.senseGesture
         {
             if (action.Type == ActionUnit.TypeAction.Pause)
                 return info.Status == VectorInfo.StatusVector.Pause && (outer || info.End - info.Start <= BreakFrames[(int)_breakGesture]);
+            float share = ScatterShares[(int)_scatter];
+            if (action.Type == ActionUnit.TypeAction.Rotate)
+                return info.Status == VectorInfo.StatusVector.Rotator
+                    && Math.Abs(info.Roll - action.ParamA) <= 60 * share
+                    && Math.Abs(info.Yaw - action.ParamB) <= 60 * share
+                    && Math.Abs(info.LenghtTime - action.LenghtTime) <= share * action.LenghtTime;
             if (info.Status != VectorInfo.StatusVector.Increase)
                 return false;
-            float share = ScatterShares[(int)_scatter];
             float angle = _direction == Direction.VERT ? info.AngleXY : info.AngleZ;
             float refAngle = _direction == Direction.VERT ? action.AngleXY : action.AngleZ;
             return VectorUtils.DeltaAngle(angle, refAngle) <= 60 * share

@@ -30,14 +30,17 @@ namespace GestureLibrary.senseGesture
 
         /// <summary>
         /// Keeps a copy of the mark and feeds each action gesture its joint's place relative to
-        /// ShoulderCenter.
+        /// ShoulderCenter, or, for a gesture with rotations, its joint and the symmetric joint.
         /// </summary>
         public void Set(IMark mark)
         {
             _marks.Set(mark);
             IJoint center = MarkArray.FindJoint(mark, senseJointType.ShoulderCenter);
             foreach (ixveMexActionGesture gesture in _actionGestures)
-                gesture.Smart.Set(MarkArray.FindJoint(mark, gesture.Joint).Place - center.Place, mark.TimeStamp);
+                if (gesture.Rotates)
+                    gesture.Rotator.Set(MarkArray.FindJoint(mark, gesture.Joint).Place, MarkArray.FindJoint(mark, gesture.Joint.FindSymmetricBone()).Place, mark.TimeStamp);
+                else
+                    gesture.Smart.Set(MarkArray.FindJoint(mark, gesture.Joint).Place - center.Place, mark.TimeStamp);
         }
 
         /// <summary>
@@ -56,6 +59,7 @@ namespace GestureLibrary.senseGesture
                 if (!gesture.Test())
                     continue;
                 gesture.Smart.Clear();
+                gesture.Rotator.Clear();
                 recognised.Add(new GestureInfo(gesture.Name, 1.0f, mark.TimeStamp, gesture.GenEvent));
             }
             foreach (GestureInfo info in recognised)
