@@ -185,6 +185,21 @@ namespace Tests
             Assert.Equal(2, manager.ixveMexGetJoint(senseJointType.Head, 0).X);
             Assert.Equal(1, manager.ixveMexGetJoint(senseJointType.Head, 1).X);
             Assert.Null(manager.ixveMexGetJoint(senseJointType.Head, 2));
+
+            ixveMexUtils utils = manager;
+            manager.Set(Marks.At(66, 0, 0, 0, senseJointType.HandRight, 0, 0, 1));
+            manager.Set(Marks.At(99, 0, 0, 0, senseJointType.HandRight, 0.5f, 0.866f, 0));
+            IJoint[] path = utils.ixveMexGetArrayJoint(senseJointType.Head, 1, 4);
+            Assert.Equal(new float?[] { 0, 2, 1, null }, path.Select(j => j == null ? (float?)null : j.X));
+            Assert.Equal(60, utils.ixveMexAngleXY(senseJointType.ShoulderCenter, senseJointType.HandRight, 0), 1);
+            Assert.Equal(90, utils.ixveMexAngleXZ(senseJointType.ShoulderCenter, senseJointType.HandRight, 0), 1);
+            Assert.Equal(90, utils.ixveMexAngleXY(senseJointType.ShoulderCenter, senseJointType.HandRight, 1), 1);
+            Assert.Equal(0, utils.ixveMexAngleXZ(senseJointType.ShoulderCenter, senseJointType.HandRight, 1), 1);
+            Assert.Equal(0, utils.ixveMexAngleXY(senseJointType.ShoulderCenter, senseJointType.HandRight, 4));
+            Assert.True(utils.signSensTestInRange(50, 60, 10, 5));
+            Assert.True(utils.signSensTestInRange(65, 60, 10, 5));
+            Assert.False(utils.signSensTestInRange(49.9f, 60, 10, 5));
+            Assert.False(utils.signSensTestInRange(65.1f, 60, 10, 5));
         }
 
         [Fact]

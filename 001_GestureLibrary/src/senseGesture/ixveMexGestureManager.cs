@@ -8,13 +8,12 @@ namespace GestureLibrary.senseGesture
     /// Keeps the latest marks, feeds each action gesture its joint and tests the gestures on each
     /// frame. A recognition raises the static sighSenseRecognizerTarget event.
     /// </summary>
-    public class ixveMexGestureManager
+    public class ixveMexGestureManager : ixveMexUtils
     {
         public delegate void sighSenseRecognizerHandler(string name, float probability, long time);
 
         public static event sighSenseRecognizerHandler sighSenseRecognizerTarget;
 
-        private readonly MarkArray _marks = new MarkArray(300, "manager");
         private readonly List<ixveMexActionGesture> _actionGestures = new List<ixveMexActionGesture>();
         private readonly List<ixveMexUnionGesture> _unionGestures = new List<ixveMexUnionGesture>();
         private readonly Dictionary<string, GestureInfo> _latest = new Dictionary<string, GestureInfo>();
@@ -78,14 +77,6 @@ namespace GestureLibrary.senseGesture
             foreach (GestureInfo info in recognised)
                 if (info.GenEvent && sighSenseRecognizerTarget != null)
                     sighSenseRecognizerTarget(info.Name, info.Probability, info.TimeStamp);
-        }
-
-        /// <summary>
-        /// The joint of the mark time frames back, 0 the newest; null when there is none.
-        /// </summary>
-        public IJoint ixveMexGetJoint(senseJointType joint, long time)
-        {
-            return MarkArray.FindJoint(_marks.Get((int)time), joint);
         }
     }
 }
