@@ -111,7 +111,7 @@ namespace Tests
                 CodeGeneratorControl control = Shown(form);
                 control.analizTrace(marks, senseJointType.HandLeft, senseJointType.HandRight);
                 ListView list = (ListView)SceneTests.Field(control, "_list");
-                Assert.Equal(new[] { "Pause", "Rotator" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "Pause", "Rotator", "Pause" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal("Roll", list.Items[1].SubItems[3].Text);
             }
         }

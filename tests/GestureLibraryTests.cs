@@ -35,6 +35,13 @@ namespace Tests
             // X is negated on the way in, so a move along +X points at 180 degrees.
             Assert.Equal(180, infos[1].AngleXY, 0);
             Assert.InRange(infos[1].Lenght, 270, 300);
+            // The first pause ends at sample 20, the last within the sphere, and keeps sample 0's time.
+            Assert.Equal(20, infos[0].End);
+            Assert.Equal(0, infos[0].TimeStamp);
+            Assert.Equal(infos[2].Start * 33, infos[2].TimeStamp);
+            // Newest first, the last pause ends at the oldest stored sample.
+            Assert.Equal(49, smart.Test(60, 6, false).Last().End);
+            Assert.Single(new VectorSmart().Test(60, 6, true));
         }
 
         [Fact]
@@ -61,13 +68,16 @@ namespace Tests
 
             VectorInfo[] infos = smart.Test(0, 0, true);
 
-            Assert.Equal(2, infos.Length);
+            Assert.Equal(3, infos.Length);
             Assert.Equal(VectorInfo.StatusVector.Pause, infos[0].Status);
             Assert.Equal(VectorInfo.StatusVector.Rotator, infos[1].Status);
             Assert.Equal(19, infos[1].Start);
             Assert.Equal(40, infos[1].End);
             Assert.Equal(-35, infos[1].Roll, 0);
             Assert.Equal("Roll", infos[1].AxisInfo);
+            // The zone after the turn runs to the newest sample.
+            Assert.Equal(VectorInfo.StatusVector.Pause, infos[2].Status);
+            Assert.Equal(60, infos[2].End);
         }
 
         [Fact]
@@ -182,6 +192,7 @@ namespace Tests
             Assert.Equal(3, array.SizeBuffer);
             Vector3[] path = array.GetPathBone(senseJointType.Head);
             Assert.Equal(new float[] { 4, 3, 2 }, path.Select(p => p.X));
+            Assert.Equal(new float[] { 3, 2 }, array.GetPathBone(senseJointType.Head, 1).Select(p => p.X));
         }
 
         [Fact]

@@ -93,12 +93,12 @@ namespace GestureLibrary.AnalizatorRealTime
         {
              if (_sizeBuffer == 0) return null;
 
-            Vector3[] path = new Vector3[_sizeBuffer];
+            Vector3[] path = new Vector3[_sizeBuffer - start];
 
-            for (int i = 0; i < _sizeBuffer; i++)
+            for (int i = start; i < _sizeBuffer; i++)
             {
                 IJoint ij = FindJoint(_marks[i], type);
-                path[i] = ij.Place;
+                path[i - start] = ij.Place;
             }
 
             return path;

@@ -154,7 +154,14 @@ namespace GestureLibrary.AnalizatorRealTime
                 }
             }
 
- 
+            // The zone after the last flip runs to the end, with the state of its first sample.
+            if (len > 0)
+            {
+                tp.Start = start;
+                tp.End = len;
+                if (ver[start]) tp.Status = VectorInfo.StatusVector.Pause; else SetActivityParam(ref anglesXY, ref anglesZ, ref tp);
+                list.Add(tp);
+            }
 
             return list.ToArray();
         }

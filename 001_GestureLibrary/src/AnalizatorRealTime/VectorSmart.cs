@@ -221,14 +221,19 @@ namespace GestureLibrary.AnalizatorRealTime
         /// </summary>
         public  VectorInfo[] Test(int pauseRadius, int minLenPause, bool revers)
         {
-            Vector3[] points = null;
-            if (revers) points = Reverse(_playJointsA, _sizeBuffer);
-            else points = _playJointsA;
+            Vector3[] points = _playJointsA;
+            long[] times = _timeStamp;
+            // An empty buffer has nothing to reverse; the timestamps are reversed with the points.
+            if (revers && _sizeBuffer > 0)
+            {
+                points = Reverse(_playJointsA, _sizeBuffer);
+                times = _timeStamp.Take(_sizeBuffer).Reverse().ToArray();
+            }
 
             List<VectorInfo> infos = new List<VectorInfo>();
 
             // A pause always starts the list, so the first move begins at sample 0.
-            VectorInfo info = CreatePause(0, 0, _timeStamp[0], points[0], pauseRadius, minLenPause);
+            VectorInfo info = CreatePause(0, 0, times[0], points[0], pauseRadius, minLenPause);
             infos.Add(info);
 
             int lastPause = -1;
@@ -249,7 +254,7 @@ namespace GestureLibrary.AnalizatorRealTime
                 
                 // Inclusive index of the pause's last sample.
                 lastPause=i+lenPause-1;
-                info = CreatePause(i, lastPause, _timeStamp[i], center,pauseRadius,minLenPause);
+                info = CreatePause(i, lastPause, times[i], center,pauseRadius,minLenPause);
                 infos.Add(info);
 
 
@@ -261,7 +266,7 @@ namespace GestureLibrary.AnalizatorRealTime
             // one. With 100 samples and the last pause ending at 90, 10 > 5 adds it.
             if ((_sizeBuffer - lastPause) > 5 && infos.Count>0) 
             {
-                info = CreatePause(_sizeBuffer - 1, _sizeBuffer - 1, _timeStamp[_sizeBuffer-1], points[_sizeBuffer-1], pauseRadius, minLenPause);
+                info = CreatePause(_sizeBuffer - 1, _sizeBuffer - 1, times[_sizeBuffer-1], points[_sizeBuffer-1], pauseRadius, minLenPause);
                 infos.Add(info);
             }
 
@@ -272,27 +277,27 @@ namespace GestureLibrary.AnalizatorRealTime
         }
 
         /// <summary>
-        /// Grows a window from start until the sphere's radius times 2000 exceeds borderRadius, and
-        /// returns how many windows fit. The center is scaled by 1000 and then back, so it comes
-        /// out in input units.
+        /// Grows a window over the stored samples from start until the sphere's radius times 2000
+        /// exceeds borderRadius, and returns how many samples fit. The center, of the last sphere
+        /// that fits, is scaled by 1000 and then back, so it comes out in input units.
         /// </summary>
         private int CalkSphere(Vector3[] points,int start,float borderRadius,ref Vector3 center)
         {
             int end = 0;
-            int len = points.Length;
+            int len = _sizeBuffer;
 
             for (int i = start; i < len; i++)
             {
-                BoundingSpherePure ss = CreateFromPoints(points, start, i);
-                // CreateFromPoints excludes index i, so this sphere covers [start, i).
+                BoundingSpherePure ss = CreateFromPoints(points, start, i + 1);
+                // CreateFromPoints excludes its end, so this sphere covers [start, i].
                 float radius = ss.Radius * 2000;
-                center = ss.Center * 1000;
 
                 if (radius > borderRadius)
                 {
                     break;
                 }
 
+                center = ss.Center * 1000;
                 end++;
 
             }

@@ -55,7 +55,7 @@ namespace GestureLibrary.senseGesture
                 // The comparison is strict: a delta equal to _maxDispersion fails; _minDispersion
                 // is never checked here.
                 if (_maxDispersion > delta)
-                    return new GestureInfo(_name, 1.0f, min + delta / 2, _genEvent);
+                    return new GestureInfo(_name, 1.0f, min + (max - min) / 2, _genEvent);
                 else
                     return null;
             }
