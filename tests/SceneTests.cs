@@ -55,7 +55,8 @@ namespace Tests
                 Array paths = (Array)Field(project, "taj3d");
                 Assert.Equal(19, paths.Length);
                 Assert.All(paths.Cast<object>(), p => Assert.Equal(4, Segments(p)));
-                Assert.Equal(4, Segments(Field(project, "sceletonArm")));
+                // The arm has a segment for every mark, the last one included.
+                Assert.Equal(5, Segments(Field(project, "sceletonArm")));
 
                 project.ShowTrajectory = SceletonProject.Trajectory.Played;
                 project.ShowArm = project.ShowProjectionXY = project.ShowProjectionXZ = true;
@@ -66,6 +67,12 @@ namespace Tests
                 Application.DoEvents();
                 // The paint ran the scene through to the device.
                 Assert.NotNull(control.GraphicsDevice.VertexBuffer);
+                // The square is placed at its own position, wherever the camera is.
+                Plato plato = (Plato)Field(project, "plato");
+                plato.Position = new Vector3(1, 0, 0);
+                plato.Scale = 1;
+                plato.Draw(new Vector3(0, 0, -2.1f), Matrix.Identity, Matrix.Identity);
+                Assert.Equal(1, ((Microsoft.Xna.Framework.Graphics.BasicEffect)Field(plato, "_effect")).World.M41);
 
                 Trackball trackball = (Trackball)Field(project, "trackBall");
                 Raise(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 50, 0));
@@ -102,7 +109,8 @@ namespace Tests
         {
             Trackball trackball = new Trackball();
             trackball.Resize(200, 100);
-            Assert.Equal(new Vector2(-0.5f, 0.5f), trackball.ScreenToNDC(50, 75));
+            // Below the centre is negative NDC Y.
+            Assert.Equal(new Vector2(-0.5f, -0.5f), trackball.ScreenToNDC(50, 75));
             Assert.Equal(0.5f, trackball.ProjectToSphere(new Vector2(0.5f, 0)).Z, 4);
             Vector3 outside = trackball.ProjectToSphere(new Vector2(4, 0));
             Assert.Equal(new Vector3(2, 0, 0), outside);

@@ -62,7 +62,7 @@ namespace SceletonXNA
         {
             // The translation is applied before the scale, so the offset is scaled too. For
             // example, an X of 1 with Scale 2 ends up at X 2.
-            Matrix world = Matrix.CreateTranslation(cameraPosition.X,cameraPosition.Y,cameraPosition.Z) * Matrix.CreateScale(Scale);
+            Matrix world = Matrix.CreateTranslation(Position.X,Position.Y,Position.Z) * Matrix.CreateScale(Scale);
             DrawQuad(Texture, 1, world, view, projection);
         }
         /// <summary>

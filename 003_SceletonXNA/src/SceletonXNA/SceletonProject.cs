@@ -162,10 +162,10 @@ namespace SceletonXNA
                 appointmentJoint = appSenseJoint;
 
                 List<Vector3> vb = new List<Vector3>();
-                // One segment per mark, from the base joint to the appointment joint, and the last
-                // mark is skipped. Segment k comes from mark k, which drawArm picks through
-                // PlayPointer. Empty marks give an empty list.
-                for (int i = 0; i < marks.Length - 1; i++)
+                // One segment per mark, from the base joint to the appointment joint. Segment k
+                // comes from mark k, which drawArm picks through PlayPointer. Empty marks give an
+                // empty list.
+                for (int i = 0; i < marks.Length; i++)
                 {
                     IJoint jb = GestureLibrary.AnalizatorRealTime.MarkArray.FindJoint(marks[i], baseSenseJoint);
                     IJoint je = GestureLibrary.AnalizatorRealTime.MarkArray.FindJoint(marks[i], appSenseJoint);

@@ -69,9 +69,9 @@ namespace TrackBall
 
             // Convert screen coordinates to NDC
             x = (2.0f * mouseX - m_Width) / m_Width;
-            // Y is not flipped, so moving down the screen gives larger NDC Y. For example, height
-            // 600 and mouseY 150 give (300-600)/600 = -0.5.
-            y = (2.0f * mouseY - m_Height) / m_Height;
+            // Y is flipped, since screen Y grows downward: height 600 and mouseY 150 give
+            // (600-300)/600 = 0.5.
+            y = (m_Height - 2.0f * mouseY) / m_Height;
 
             return new Vector2(x, y);
         }

@@ -89,6 +89,13 @@ namespace XNAGraphicsDevice
             _timer.Tick += new EventHandler(_Timer_Tick);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _timer != null)
+                _timer.Dispose();
+            base.Dispose(disposing);
+        }
+
         private void OnMouseDown(object sender, MouseEventArgs e)
         {
             // Focusing the control lets it receive mouse wheel messages, which Windows Forms sends

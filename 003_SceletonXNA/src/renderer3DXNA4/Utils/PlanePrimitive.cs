@@ -33,7 +33,7 @@ namespace renderer3DXNA4.Utils
             }
             if(plane == 1) //xz plane
             {
-                Vector3 n = new Vector3(0, 0, 1);
+                Vector3 n = new Vector3(0, -1, 0);
                 float y = box.Min.Y;
                 this.AddVertex(new Vector3(box.Min.X, y, box.Max.Z), n);
                 this.AddVertex(new Vector3(box.Min.X, y, box.Min.Z), n);
