@@ -80,6 +80,17 @@ namespace Tests
             Assert.Null(StoridgeRecords.Load(file + ".missing"));
             File.Delete(file);
             Assert.EndsWith(".sgs", StoridgeRecords.CreateRecordName());
+
+            // Closed without saving, the recorder still stops the sensor.
+            SensorTests.UseFrames(new[] { new float[60] });
+            RecorderForm recorder = new RecorderForm();
+            recorder.Show();
+            Assert.True(SensorTests.Pump(() => SceneTests.Field(recorder, "_kinectDriver") != null));
+            Microsoft.Kinect.KinectSensor sensor = ((sense.KinectLibrary.Impl.KinectDriver)SceneTests.Field(recorder, "_kinectDriver")).Kinect;
+            Assert.True(sensor.IsRunning);
+            recorder.Close();
+            Assert.False(sensor.IsRunning);
+            Environment.SetEnvironmentVariable("KINECT_STUB_FRAMES", null);
         }
 
         [Fact]

@@ -803,16 +803,16 @@ namespace DorroDex
 
 		private void myThumbMarks_MouseUp(object sender, MouseEventArgs e)
 		{
-			// The selection event fires only if a thumb moved between press and release. The label
-			// is refreshed only when a handler is attached.
+			// The selection event fires, and the label is refreshed, only if a thumb moved between
+			// press and release.
 			if(myThumbMarks.fThumb1Point != _OldStart || 
 				myThumbMarks.fThumb2Point != _OldEnd )
+			{
 				if( UpdateSelectionTarget != null )
-				{
 					UpdateSelectionTarget();
 
-					LblSelecState.Text = getSeletedIndexes(true) + " - " + getSeletedIndexes(false);
-				}
+				LblSelecState.Text = getSeletedIndexes(true) + " - " + getSeletedIndexes(false);
+			}
 		}
 
 		/// <summary>

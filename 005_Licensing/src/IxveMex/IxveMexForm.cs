@@ -102,6 +102,7 @@ namespace IxveMex
             {
                 UpdateComboRecords(rec.SavedRecord);
             }
+            rec.Dispose();
         }
         /// <summary>
         /// Обновляем выпадающий список.

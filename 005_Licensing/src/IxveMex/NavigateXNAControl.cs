@@ -42,12 +42,17 @@ namespace IxveMex
         {
             set
             {
-                // Copies the boxes' current states into the new project, so the view matches the
-                // panel from the start.
+                // Copies the boxes' and the trajectory buttons' current states into the new
+                // project, so the view matches the panel from the start.
                 this.project = value;
                 this.project.ShowProjectionXY = this.checkBoxProjectionXY.Checked;
                 this.project.ShowProjectionXZ = this.checkBoxProjectionXZ.Checked;
                 this.project.ShowSceleton = this.checkBoxSkelet.Checked;
+                this.project.ShowArm = this.checkBoxArm.Checked;
+                this.project.ShowTrajectory = this.radioButtonAllWay.Checked ? SceletonProject.Trajectory.Selected
+                    : this.radioButtonLast100Frames.Checked ? SceletonProject.Trajectory.Stepped
+                    : this.radioButtonLast25Frames.Checked ? SceletonProject.Trajectory.Played
+                    : this.radioButtonNoTrajectory.Checked ? SceletonProject.Trajectory.None : SceletonProject.Trajectory.All;
             }
         }
 

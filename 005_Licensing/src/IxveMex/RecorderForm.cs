@@ -257,6 +257,14 @@ namespace IxveMex
             {
                 _components.Dispose();
             }
+            // However the form was closed, the sensor stops and no longer reaches this form.
+            if (disposing && _kinectDriver != null)
+            {
+                _kinectDriver.Stop();
+                _kinectDriver.SkeletonTracker.OnSkeletonEvent -= OnSkeletonTracked;
+                if (_kinectDriver.VideoProvider != null)
+                    _kinectDriver.VideoProvider.OnNewFrame -= VideoProviderOnOnNewFrame;
+            }
             base.Dispose(disposing);
         }
 

@@ -68,16 +68,18 @@ namespace Licensing {
 								{
 									if (names[k] == bundle_files[i + 1])
 									{
-										Stream stm = executingAssembly.GetManifestResourceStream(names[k]);
-										// Load file from memory
-										byte[] ba = ResourceBlobReader.DecodeBlob(stm);
-										
-										using (FileStream fos = new FileStream(bundle_file_name, FileMode.Create, FileAccess.Write))
+										using (Stream stm = executingAssembly.GetManifestResourceStream(names[k]))
 										{
-											fos.Write(ba, 0, ba.Length);
+											// Load file from memory
+											byte[] ba = ResourceBlobReader.DecodeBlob(stm);
+
+											using (FileStream fos = new FileStream(bundle_file_name, FileMode.Create, FileAccess.Write))
+											{
+												fos.Write(ba, 0, ba.Length);
+											}
+											// Close resource to release the "lock"
+											stm.Close();
 										}
-										// Close resource to release the "lock"
-										stm.Close();										
 									}
 									
 								}
@@ -110,6 +112,7 @@ namespace Licensing {
 			string assemblyShortName = args.Name;
 
 			string assemblyFullName = string.Empty;
+			string assemblyKey = string.Empty;
 
 			foreach (String key in assemblyResources.Keys)
 			{
@@ -121,6 +124,7 @@ namespace Licensing {
 					if (assembly != null)
 						return assembly;
 					assemblyFullName = assemblyResources[key] as string;
+					assemblyKey = key;
 					break;
 				}
 			}
@@ -139,6 +143,7 @@ namespace Licensing {
 					Stream stm = executingAssembly.GetManifestResourceStream(names[k]);
 					// Loads the assembly bytes from the resource
 					byte[] ba = ResourceBlobReader.DecodeBlob(stm);
+					stm.Close();
 					byte[] symbols = null;
 
 					try
@@ -154,6 +159,7 @@ namespace Licensing {
 							{
 								Stream stm2 = executingAssembly.GetManifestResourceStream(names[k2]);
 								symbols = ResourceBlobReader.DecodeBlob(stm2);
+								stm2.Close();
 							}
 						}
 					}
@@ -179,8 +185,8 @@ namespace Licensing {
 							assembly = Assembly.Load(ba);
 						}
 					}
-					// Add it to our assembly cache
-					loadedAssemblies[assemblyShortName] = assembly;
+					// Add it to our assembly cache, under the key it is looked up by
+					loadedAssemblies[assemblyKey] = assembly;
 					return assembly;
 
 				}

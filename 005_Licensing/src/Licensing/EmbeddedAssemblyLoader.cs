@@ -27,6 +27,7 @@ namespace Licensing {
 			{
 				Stream stm = currentAssembly.GetManifestResourceStream(resourceName);
 				byte[] ba = ResourceBlobReader.DecodeBlob(stm);
+				stm.Close();
 				EmbeddedAssemblyLoader.loadedAssembly = Assembly.Load(ba);
 				break;
 			}
