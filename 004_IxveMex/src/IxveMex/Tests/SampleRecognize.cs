@@ -240,6 +240,18 @@ namespace IxveMex.Tests
                         textBoxGesture.BackColor = System.Drawing.Color.Turquoise;
                     }
                     break;
+                case "triangle":
+                    if (textBoxGesture.Text == "Triangle")
+                    {
+                        invertColors(textBoxGesture);
+                    }
+                    else
+                    {
+                        textBoxGesture.Text = "Triangle";
+                        textBoxGesture.ForeColor = System.Drawing.Color.White;
+                        textBoxGesture.BackColor = System.Drawing.Color.Orange;
+                    }
+                    break;
             }
         }
         /// <summary>
