@@ -23,6 +23,9 @@ namespace Tests
             string file = Path.GetTempFileName();
             File.WriteAllLines(file, frames.Select(f => string.Join(" ", f.Select(v => v.ToString(CultureInfo.InvariantCulture)))));
             Environment.SetEnvironmentVariable("KINECT_STUB_FRAMES", file);
+            // Frames then come through the message loop that Pump runs, as in a program, and no
+            // late frame leaves xunit waiting, which would move the next tests to another thread.
+            SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
             return file;
         }
 
