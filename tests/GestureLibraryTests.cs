@@ -78,6 +78,7 @@ namespace Tests
             // The zone after the turn runs to the newest sample.
             Assert.Equal(VectorInfo.StatusVector.Pause, infos[2].Status);
             Assert.Equal(60, infos[2].End);
+            Assert.Equal(60, smart.Test(0, 0, false).Last().End);
         }
 
         [Fact]

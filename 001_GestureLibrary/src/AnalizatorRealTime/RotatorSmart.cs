@@ -120,7 +120,7 @@ namespace GestureLibrary.AnalizatorRealTime
         private VectorInfo[] findPauseZone(ref float[] anglesXY, ref float[] anglesZ)
         {
             List<VectorInfo> list = new List<VectorInfo>();
-            int len = anglesZ.Length;
+            int len = _sizeBuffer;
 
             bool[] ver = new bool[anglesZ.Length];
 
@@ -185,8 +185,7 @@ namespace GestureLibrary.AnalizatorRealTime
         }
 
         /// <summary>
-        /// With revers set, the filled samples are analysed oldest first; otherwise the whole
-        /// arrays are used newest first.
+        /// With revers set, the filled samples are analysed oldest first; otherwise newest first.
         /// </summary>
         public VectorInfo[] Test(int pauseRadius, int minLenPause, bool revers)
         {
