@@ -122,14 +122,14 @@ namespace GestureLibrary.AnalizatorRealTime
             List<VectorInfo> list = new List<VectorInfo>();
             int len = _sizeBuffer;
 
-            bool[] ver = new bool[anglesZ.Length];
+            bool[] still = new bool[anglesZ.Length];
 
             for (int i = 0; i < len - 1; i++)
             {
                 float borderROLL=6f;
                 float borderYAW=8;
 
-                if (Math.Abs(anglesZ[i]) < borderROLL && Math.Abs(anglesZ[i + 1]) < borderYAW) ver[i] = true; else ver[i] = false;
+                still[i] = Math.Abs(anglesZ[i]) < borderROLL && Math.Abs(anglesZ[i + 1]) < borderYAW;
             }
 
             
@@ -142,13 +142,13 @@ namespace GestureLibrary.AnalizatorRealTime
             {
                 // A zone ends at each index where stillness flips, and the next zone starts at
                 // that same index.
-                if (ver[i] != ver[i - 1])
+                if (still[i] != still[i - 1])
                 {
                     tp.Start = start;
                     tp.End = i;
 
                     // The zone takes the state of the samples before the flip.
-                    if (ver[i - 1]) tp.Status = VectorInfo.StatusVector.Pause; else SetActivityParam(ref anglesXY, ref anglesZ, ref tp);
+                    if (still[i - 1]) tp.Status = VectorInfo.StatusVector.Pause; else SetActivityParam(ref anglesXY, ref anglesZ, ref tp);
                     start = i;
                     list.Add(tp);
                 }
@@ -159,7 +159,7 @@ namespace GestureLibrary.AnalizatorRealTime
             {
                 tp.Start = start;
                 tp.End = len;
-                if (ver[start]) tp.Status = VectorInfo.StatusVector.Pause; else SetActivityParam(ref anglesXY, ref anglesZ, ref tp);
+                if (still[start]) tp.Status = VectorInfo.StatusVector.Pause; else SetActivityParam(ref anglesXY, ref anglesZ, ref tp);
                 list.Add(tp);
             }
 

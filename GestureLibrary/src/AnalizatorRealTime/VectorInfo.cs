@@ -96,7 +96,7 @@ namespace GestureLibrary.AnalizatorRealTime
                     if (Status == StatusVector.Rotator) code = "  gesture.AddAction( new ixveMexRotate(" + Param + " , " + LenghtTime.ToString() + " , VectorInfo.AxisStatus." + AxisInfo + "));";
                     else
                         code = "  gesture.AddAction( new ixveMexAction(" + Param + " , " + LenghtTime.ToString() + " , " + Lenght.ToString("F00") + " , VectorInfo.AxisStatus." + AxisInfo + "));";
-                return (code);
+                return code;
             }
         }
 
@@ -226,9 +226,7 @@ namespace GestureLibrary.AnalizatorRealTime
         
             Vector2 pt0 = new Vector2(pt3A.X, pt3A.Y);
             Vector2 pt1 = new Vector2(pt3B.X, pt3B.Y);
-            float angle = VectorUtils.CalkAngle2d(pt1 - pt0); 
-
-            return angle;
+            return VectorUtils.CalkAngle2d(pt1 - pt0);
         }
 
         /// <summary>
@@ -238,9 +236,7 @@ namespace GestureLibrary.AnalizatorRealTime
         {
             Vector2 pt0 = new Vector2(pt3A.X, pt3A.Z);
             Vector2 pt1 = new Vector2(pt3B.X, pt3B.Z);
-            float angle = VectorUtils.CalkAngle2d(pt1 - pt0);
-
-            return angle;
+            return VectorUtils.CalkAngle2d(pt1 - pt0);
         }
 
         public float AngleXY

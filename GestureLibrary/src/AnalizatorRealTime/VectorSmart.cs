@@ -171,8 +171,6 @@ namespace GestureLibrary.AnalizatorRealTime
                  }
                  else
                  {
-                     //1
-
                      incInfo.Start = start;
                      incInfo.End = newPause;
                      incInfo.StartPoint = infos[i - 1].Center;
@@ -180,8 +178,6 @@ namespace GestureLibrary.AnalizatorRealTime
                      newInfos.Add(incInfo);
                      newInfos.Add(pauseInfo);
 
-                     //2
-                     
                      incInfo.Start = newPause;
                      incInfo.End = end;
                      incInfo.StartPoint = pausePlace;
@@ -288,16 +284,16 @@ namespace GestureLibrary.AnalizatorRealTime
 
             for (int i = start; i < len; i++)
             {
-                BoundingSpherePure ss = CreateFromPoints(points, start, i + 1);
+                BoundingSpherePure sphere = CreateFromPoints(points, start, i + 1);
                 // CreateFromPoints excludes its end, so this sphere covers [start, i].
-                float radius = ss.Radius * 2000;
+                float radius = sphere.Radius * 2000;
 
                 if (radius > borderRadius)
                 {
                     break;
                 }
 
-                center = ss.Center * 1000;
+                center = sphere.Center * 1000;
                 end++;
 
             }
@@ -394,7 +390,7 @@ namespace GestureLibrary.AnalizatorRealTime
             float distX;
             float distY;
             float distZ;
-            Vector3 distan;
+            Vector3 center;
             Vector3.Distance(ref maxX, ref minX, out distX);
             Vector3.Distance(ref maxY, ref minY, out distY);
             Vector3.Distance(ref maxZ, ref minZ, out distZ);
@@ -405,26 +401,26 @@ namespace GestureLibrary.AnalizatorRealTime
                 if (distX > distZ)
                 {
                     // use min/max in x direction
-                    Vector3.Lerp(ref maxX, ref minX, 0.5f, out distan);
+                    Vector3.Lerp(ref maxX, ref minX, 0.5f, out center);
                     result.Radius = distX * 0.5f;
                 }
                 else
                 {
                     // use min/max in z direction
-                    Vector3.Lerp(ref maxZ, ref minZ, 0.5f, out distan);
+                    Vector3.Lerp(ref maxZ, ref minZ, 0.5f, out center);
                     result.Radius = distZ * 0.5f;
                 }
             }
             else if (distY > distZ)
             {
                 // use min/max in y direction
-                Vector3.Lerp(ref maxY, ref minY, 0.5f, out distan);
+                Vector3.Lerp(ref maxY, ref minY, 0.5f, out center);
                 result.Radius = distY * 0.5f;
             }
             else
             {
                 // use min/max in z direction
-                Vector3.Lerp(ref maxZ, ref minZ, 0.5f, out distan);
+                Vector3.Lerp(ref maxZ, ref minZ, 0.5f, out center);
                 result.Radius = distZ * 0.5f;
             }
 
@@ -432,22 +428,22 @@ namespace GestureLibrary.AnalizatorRealTime
             for (int i = start; i < end; i++)
             {
                 Vector3 diff = new Vector3();
-                diff.X = points[i].X - distan.X;
-                diff.Y = points[i].Y - distan.Y;
-                diff.Z = points[i].Z - distan.Z;
+                diff.X = points[i].X - center.X;
+                diff.Y = points[i].Y - center.Y;
+                diff.Z = points[i].Z - center.Z;
 
-                float temp = diff.Length();
-                if (temp > result.Radius)
+                float distance = diff.Length();
+                if (distance > result.Radius)
                 {
                     // The new radius averages the old radius and the point's distance. The center
                     // moves toward the point so the sphere reaches it and still touches its far
                     // side.
-                    result.Radius = (result.Radius + temp) * 0.5f;
-                    distan += (1 - result.Radius / temp) * diff;
+                    result.Radius = (result.Radius + distance) * 0.5f;
+                    center += (1 - result.Radius / distance) * diff;
                 }
             }
 
-            result.Center = distan;
+            result.Center = center;
 
             return result;
         }

@@ -13,8 +13,7 @@ namespace GestureLibrary.Utils
 
         public static bool IsJointsSeat(int jointIndex)
         {
-            bool ret = _seatJoints[jointIndex];
-            return ret;
+            return _seatJoints[jointIndex];
         }        
         /// <summary>
         /// Centre of the bounding box of all joint positions, not their average; with seat set,
@@ -25,7 +24,6 @@ namespace GestureLibrary.Utils
             // An empty mark array gives the zero vector instead of a box from no points.
             if (marks.Length <= 0)
                 return Vector3.Zero;
-            Vector3 ret = Vector3.Zero;
 
             List<Vector3> points = new List<Vector3>(1000);
             foreach (IMark mark in marks)
@@ -47,10 +45,7 @@ namespace GestureLibrary.Utils
             BoundingBox bound=BoundingBox.CreateFromPoints(points);
 
             // Midpoints per axis, e.g. X range 2..6 gives 4.
-            ret = new Vector3(Middle(bound.Max.X,bound.Min.X),Middle(bound.Max.Y,bound.Min.Y),Middle(bound.Max.Z,bound.Min.Z));
-
-
-            return ret;
+            return new Vector3(Middle(bound.Max.X,bound.Min.X),Middle(bound.Max.Y,bound.Min.Y),Middle(bound.Max.Z,bound.Min.Z));
         }
         public static Vector3 CalkCenterArrayPoints(List<IMark> marks, bool seat)
         {

@@ -71,7 +71,6 @@ namespace GestureLibrary.Utils
         public void SetJoint(IMark mark, Vector3 newValue, senseJointType type)
         {
             IJoint[] joints = mark.Joints;
-            int i = 0;
             foreach (IJoint joint in joints)
             {
                 if (joint.SenseJointType == type)
@@ -81,7 +80,6 @@ namespace GestureLibrary.Utils
                     joint.Z = newValue.Z;
                     return;
                 }
-                i++;
             }
         }
 

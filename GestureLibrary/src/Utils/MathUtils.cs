@@ -19,9 +19,7 @@ namespace GestureLibrary.Utils
         {
             // Acos gives 0 to 180 degrees and is defined only for inputs in -1..1, e.g. 0 gives
             // 90.
-            float n = (float)Math.Acos(dx);
-            float grad = MathHelper.ToDegrees(n);
-            return grad;
+            return MathHelper.ToDegrees((float)Math.Acos(dx));
 
         }
         // расчет угла между отрезком AB в проекции XY и углом четветри
@@ -29,12 +27,10 @@ namespace GestureLibrary.Utils
         {
             Vector3 direction = B - A;
             direction = Vector3.Normalize(direction);
-            float x = direction.X;
-            float y = direction.Y;
 
             // Only the X component of the normalized 3D direction is used, so Y and Z both affect
             // the angle through normalization.
-            return calkAngle(x);
+            return calkAngle(direction.X);
         }
 
 
@@ -43,11 +39,9 @@ namespace GestureLibrary.Utils
         {
             Vector3 direction = B - A;
             direction = Vector3.Normalize(direction);
-            float x = direction.X;
-            float z = direction.Z;
 
             // Only the Z component of the normalized direction is used.
-            return calkAngle(z);
+            return calkAngle(direction.Z);
         }
 
 
@@ -63,7 +57,7 @@ namespace GestureLibrary.Utils
             StreamWriter file = new StreamWriter(name, true);
             for (int i = 0; i < signal.Length; i++)
             {
-                file.WriteLine((signal[i]).ToString());
+                file.WriteLine(signal[i].ToString());
             }
             file.Close();
         }

@@ -11,7 +11,7 @@ namespace GestureLibrary.Utils {
         /// Polar to Cartesian: dist 4 at angle 90 gives about (0, 4).
         /// </summary>
         public static Vector2 CreatePoint(float dist, float angle) {
-            double rRad = (double)MathHelper.ToRadians(angle);
+            double rRad = MathHelper.ToRadians(angle);
             float x1 = dist * (float)Math.Cos(rRad);
             float y1 = dist * (float)Math.Sin(rRad);
             return new Vector2(x1, y1);
@@ -145,9 +145,7 @@ namespace GestureLibrary.Utils {
         public static float calk3dAngle(Vector3 ptStart, Vector3 ptEnd, VectorUtils.Axis axis) {
                 Vector2 vect0 = VectorUtils.Vector3ToVector2(ptStart, axis);
                 Vector2 vect1 = VectorUtils.Vector3ToVector2(ptEnd, axis);
-                Vector2 vect = vect1 - vect0;
-                float result = CalkAngle2d(vect);
-                return result;
+                return CalkAngle2d(vect1 - vect0);
         }
 
 
@@ -180,7 +178,7 @@ namespace GestureLibrary.Utils {
                 flip = true;
             }
 
-            double rRad = (double)Math.Acos(v.X);
+            double rRad = Math.Acos(v.X);
             float result = MathHelper.ToDegrees((float)rRad);
             if (flip)
                 result += 180;

@@ -169,10 +169,8 @@ namespace SceletonXNA
                 {
                     IJoint jb = GestureLibrary.AnalizatorRealTime.MarkArray.FindJoint(marks[i], baseSenseJoint);
                     IJoint je = GestureLibrary.AnalizatorRealTime.MarkArray.FindJoint(marks[i], appSenseJoint);
-                    Vector3 pb = new Vector3(jb.Place.X, jb.Place.Y, jb.Place.Z);
-                    Vector3 pe = new Vector3(je.Place.X, je.Place.Y, je.Place.Z);
-                    vb.Add(pb);
-                    vb.Add(pe);
+                    vb.Add(ConvertVector3(jb.Place));
+                    vb.Add(ConvertVector3(je.Place));
                 }
                 sceletonArm = new part3dLibraryXNA.Utils.SceletonPrimitive(_device, vb);
             }
@@ -259,7 +257,7 @@ namespace SceletonXNA
             List<Vector3> list = new List<Vector3>();
             // Every kept bone adds its From and To points as one line. With Seat on, the bone
             // index i decides through IsJointsSeat.
-            for (int i = 0; i < 19; i++)
+            for (int i = 0; i < bones.Length; i++)
             {
                 bool flShowSegment = false;
                 if (flSeat)
@@ -324,15 +322,15 @@ namespace SceletonXNA
             device.RasterizerState = RasterizerState.CullNone;
             device.DepthStencilState = DepthStencilState.Default;
 
-            float sq = device.Viewport.AspectRatio;
+            float aspectRatio = device.Viewport.AspectRatio;
 
-            Matrix wt = trackBall.GetMatrix();
+            Matrix rotation = trackBall.GetMatrix();
 
             effect.World = Matrix.CreateFromYawPitchRoll(0, 0, 0);
             Vector3 cameraPos = new Vector3(0f, 0f, -2.1f);
-            effect.View = wt * Matrix.CreateLookAt(cameraPos, Vector3.Zero, Vector3.Up);
+            effect.View = rotation * Matrix.CreateLookAt(cameraPos, Vector3.Zero, Vector3.Up);
 
-            effect.Projection = Matrix.CreatePerspectiveFieldOfView(1f, sq, 1f / 100f, 1000f * 5.0f);
+            effect.Projection = Matrix.CreatePerspectiveFieldOfView(1f, aspectRatio, 1f / 100f, 1000f * 5.0f);
 
             drawScene(device, mask);
 
@@ -352,18 +350,17 @@ namespace SceletonXNA
             Matrix enWorld = Matrix.CreateScale(2 * _zoom);
             Matrix world = Matrix.CreateFromYawPitchRoll(0, 0, 0);
             Vector3 cameraPos = new Vector3(0f, 0f, -2.1f);
-            Matrix wt = trackBall.GetMatrix();
+            Matrix rotation = trackBall.GetMatrix();
 
-            Matrix view = wt * Matrix.CreateLookAt(cameraPos, Vector3.Zero, Vector3.Up);
+            Matrix view = rotation * Matrix.CreateLookAt(cameraPos, Vector3.Zero, Vector3.Up);
 
-            float sq = device.Viewport.AspectRatio;
-            Matrix projection = Matrix.CreatePerspectiveFieldOfView(1f, sq, 0.01f, 5000f);
+            float aspectRatio = device.Viewport.AspectRatio;
+            Matrix projection = Matrix.CreatePerspectiveFieldOfView(1f, aspectRatio, 0.01f, 5000f);
 
             Matrix oldWorld = effect.World;
             world *= enWorld;
             effect.World = world;
-            Matrix mm = Matrix.CreateTranslation(-center);
-            world *= mm;
+            world *= Matrix.CreateTranslation(-center);
 
             if (_showSceleton)
             {
@@ -467,11 +464,11 @@ namespace SceletonXNA
         {
             // With null marks the old path primitives stay in the arrays but are not drawn,
             // because drawScene stops early.
-            flTaj = marks == null ? false : true;
+            flTaj = marks != null;
             if (marks == null)
                 return;
             // Only joints 0..18 get paths, to match the arrays of 19. Joint 19 has none.
-            for (int i = 0; i < 19; i++)
+            for (int i = 0; i < taj3d.Length; i++)
             {
                 List<Vector3> l = new List<Vector3>();
                 // Each consecutive pair of marks makes one segment. For example, 5 marks give 4
@@ -549,7 +546,7 @@ namespace SceletonXNA
             // A null mask draws nothing. Otherwise the mask needs at least 19 entries.
             if (taj3d == null || mask == null)
                 return;
-            for (int i = 0; i < 19; i++)
+            for (int i = 0; i < taj3d.Length; i++)
             {
                 if (taj3d[i] == null)
                     continue;
@@ -576,7 +573,7 @@ namespace SceletonXNA
         {
             if (tajXZ == null || mask == null)
                 return;
-            for (int i = 0; i < 19; i++)
+            for (int i = 0; i < tajXZ.Length; i++)
             {
                 if (tajXZ[i] == null)
                     continue;
@@ -595,7 +592,7 @@ namespace SceletonXNA
         {
             if (tajSum == null || mask == null)
                 return;
-            for (int i = 0; i < 19; i++)
+            for (int i = 0; i < tajSum.Length; i++)
             {
                 if (tajSum[i] == null)
                     continue;

@@ -64,14 +64,11 @@ namespace TrackBall
 
         public Vector2 ScreenToNDC(int mouseX, int mouseY) 
         {
-            float x = 0;
-            float y = 0;
-
             // Convert screen coordinates to NDC
-            x = (2.0f * mouseX - m_Width) / m_Width;
+            float x = (2.0f * mouseX - m_Width) / m_Width;
             // Y is flipped, since screen Y grows downward: height 600 and mouseY 150 give
             // (600-300)/600 = 0.5.
-            y = (m_Height - 2.0f * mouseY) / m_Height;
+            float y = (m_Height - 2.0f * mouseY) / m_Height;
 
             return new Vector2(x, y);
         }
@@ -117,8 +114,7 @@ namespace TrackBall
 
         public Quaternion GetQuaternion() 
         {  
-            Quaternion q = new Quaternion(m_CurrentRotation.X, m_CurrentRotation.Y, 
-                m_CurrentRotation.Z, m_CurrentRotation.W);
+            Quaternion q = m_CurrentRotation;
 
             // Normalising here gives a unit rotation for the matrix. m_CurrentRotation itself is
             // stored unnormalised.
@@ -129,11 +125,7 @@ namespace TrackBall
 
         public Matrix GetMatrix()
         {
-            Quaternion rotation = GetQuaternion();
-
-            Matrix rotationMatrix = Matrix.CreateFromQuaternion(rotation);
-
-            return rotationMatrix;
+            return Matrix.CreateFromQuaternion(GetQuaternion());
         }
 
         public void Begin(int x, int y) 

@@ -41,10 +41,9 @@ namespace part3dLibraryXNA.Utils
                 this.AddIndex(u++);
                 b+=2;
             }
-            int p = 0;
             // The second pass starts at the third point of the first group.
             b = 2;
-            for(p=0;p<l/4;p++)
+            for(int p=0;p<l/4;p++)
             {
                 this.AddVertex(points[b++], n);
                 this.AddIndex(u++);
