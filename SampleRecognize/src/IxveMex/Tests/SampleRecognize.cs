@@ -77,94 +77,94 @@ namespace IxveMex.Tests
             // Each gesture is a name, the joint it tracks, and an ordered list that alternates
             // pauses and actions, starting and ending with a pause. The name must match a case in
             // sighSenseRecognizerTarget for anything to be shown.
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture1 = new GestureLibrary.senseGesture.ixveMexActionGesture("z", senseJointType.WristRight);
-            newActionGesture1.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
-            newActionGesture1.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
-            newActionGesture1.SetBreakGestureTime(GestureLibrary.senseGesture.ixveMexActionGesture.BreakGesture.Middle);
+            ixveMexActionGesture zGesture = new ixveMexActionGesture("z", senseJointType.WristRight);
+            zGesture.SetScatter(ixveMexActionGesture.Scatter.L);
+            zGesture.SetDirection(ixveMexActionGesture.Direction.VERT);
+            zGesture.SetBreakGestureTime(ixveMexActionGesture.BreakGesture.Middle);
            
-            newActionGesture1.AddAction(new GestureLibrary.senseGesture.ixveMexPause(5, 60));
-            newActionGesture1.AddAction(new GestureLibrary.senseGesture.ixveMexAction(196, 187, 9, 386, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture1.AddAction(new GestureLibrary.senseGesture.ixveMexPause(5, 60));
-            newActionGesture1.AddAction(new GestureLibrary.senseGesture.ixveMexAction(327, 17, 12, 530, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            zGesture.AddAction(new ixveMexPause(5, 60));
+            zGesture.AddAction(new ixveMexAction(196, 187, 9, 386, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            zGesture.AddAction(new ixveMexPause(5, 60));
+            zGesture.AddAction(new ixveMexAction(327, 17, 12, 530, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
             
-            newActionGesture1.AddAction(new GestureLibrary.senseGesture.ixveMexPause(5, 60));
-            newActionGesture1.AddAction(new GestureLibrary.senseGesture.ixveMexAction(186, 188, 7, 426, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture1.AddAction(new GestureLibrary.senseGesture.ixveMexPause(5, 60));
-            _manager.AddGesture(newActionGesture1);
+            zGesture.AddAction(new ixveMexPause(5, 60));
+            zGesture.AddAction(new ixveMexAction(186, 188, 7, 426, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            zGesture.AddAction(new ixveMexPause(5, 60));
+            _manager.AddGesture(zGesture);
 
-         GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture2 = new GestureLibrary.senseGesture.ixveMexActionGesture("bye", senseJointType.WristRight);
-            newActionGesture2.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
-            newActionGesture2.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
-            newActionGesture2.SetBreakGestureTime(GestureLibrary.senseGesture.ixveMexActionGesture.BreakGesture.Middle);
-            newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexAction(274, 276, 12, 393, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexAction(86, 82, 12, 489, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexAction(272, 274, 23, 512, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            ixveMexActionGesture byeGesture = new ixveMexActionGesture("bye", senseJointType.WristRight);
+            byeGesture.SetScatter(ixveMexActionGesture.Scatter.L);
+            byeGesture.SetDirection(ixveMexActionGesture.Direction.VERT);
+            byeGesture.SetBreakGestureTime(ixveMexActionGesture.BreakGesture.Middle);
+            byeGesture.AddAction(new ixveMexPause(6, 60));
+            byeGesture.AddAction(new ixveMexAction(274, 276, 12, 393, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            byeGesture.AddAction(new ixveMexPause(6, 60));
+            byeGesture.AddAction(new ixveMexAction(86, 82, 12, 489, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            byeGesture.AddAction(new ixveMexPause(6, 60));
+            byeGesture.AddAction(new ixveMexAction(272, 274, 23, 512, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
             
-            newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexAction(92, 96, 20, 465, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture2.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            _manager.AddGesture(newActionGesture2);
+            byeGesture.AddAction(new ixveMexPause(6, 60));
+            byeGesture.AddAction(new ixveMexAction(92, 96, 20, 465, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            byeGesture.AddAction(new ixveMexPause(6, 60));
+            _manager.AddGesture(byeGesture);
 
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture4 = new GestureLibrary.senseGesture.ixveMexActionGesture("hello", senseJointType.WristRight);
+            ixveMexActionGesture helloGesture = new ixveMexActionGesture("hello", senseJointType.WristRight);
 
-            newActionGesture4.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
-            newActionGesture4.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
-            newActionGesture4.SetBreakGestureTime(GestureLibrary.senseGesture.ixveMexActionGesture.BreakGesture.Middle);
-            newActionGesture4.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture4.AddAction(new GestureLibrary.senseGesture.ixveMexAction(9, 353, 10, 305, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture4.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture4.AddAction(new GestureLibrary.senseGesture.ixveMexAction(192, 178, 14, 373, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture4.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture4.AddAction(new GestureLibrary.senseGesture.ixveMexAction(339, 2, 18, 497, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture4.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            _manager.AddGesture(newActionGesture4);
+            helloGesture.SetScatter(ixveMexActionGesture.Scatter.L);
+            helloGesture.SetDirection(ixveMexActionGesture.Direction.VERT);
+            helloGesture.SetBreakGestureTime(ixveMexActionGesture.BreakGesture.Middle);
+            helloGesture.AddAction(new ixveMexPause(6, 60));
+            helloGesture.AddAction(new ixveMexAction(9, 353, 10, 305, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            helloGesture.AddAction(new ixveMexPause(6, 60));
+            helloGesture.AddAction(new ixveMexAction(192, 178, 14, 373, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            helloGesture.AddAction(new ixveMexPause(6, 60));
+            helloGesture.AddAction(new ixveMexAction(339, 2, 18, 497, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            helloGesture.AddAction(new ixveMexPause(6, 60));
+            _manager.AddGesture(helloGesture);
 
             // This is the only gesture on the left wrist.
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture5 = new GestureLibrary.senseGesture.ixveMexActionGesture("left_square", senseJointType.WristLeft);
+            ixveMexActionGesture leftSquareGesture = new ixveMexActionGesture("left_square", senseJointType.WristLeft);
 
-            newActionGesture5.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
-            newActionGesture5.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
-            newActionGesture5.SetBreakGestureTime(GestureLibrary.senseGesture.ixveMexActionGesture.BreakGesture.Middle);
-            newActionGesture5.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture5.AddAction(new GestureLibrary.senseGesture.ixveMexAction(88, 293, 15, 424, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture5.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture5.AddAction(new GestureLibrary.senseGesture.ixveMexAction(351, 9, 13, 400, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture5.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture5.AddAction(new GestureLibrary.senseGesture.ixveMexAction(258, 173, 16, 442, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture5.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture5.AddAction(new GestureLibrary.senseGesture.ixveMexAction(177, 187, 10, 320, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture5.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            _manager.AddGesture(newActionGesture5);
+            leftSquareGesture.SetScatter(ixveMexActionGesture.Scatter.L);
+            leftSquareGesture.SetDirection(ixveMexActionGesture.Direction.VERT);
+            leftSquareGesture.SetBreakGestureTime(ixveMexActionGesture.BreakGesture.Middle);
+            leftSquareGesture.AddAction(new ixveMexPause(6, 60));
+            leftSquareGesture.AddAction(new ixveMexAction(88, 293, 15, 424, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            leftSquareGesture.AddAction(new ixveMexPause(6, 60));
+            leftSquareGesture.AddAction(new ixveMexAction(351, 9, 13, 400, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            leftSquareGesture.AddAction(new ixveMexPause(6, 60));
+            leftSquareGesture.AddAction(new ixveMexAction(258, 173, 16, 442, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            leftSquareGesture.AddAction(new ixveMexPause(6, 60));
+            leftSquareGesture.AddAction(new ixveMexAction(177, 187, 10, 320, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            leftSquareGesture.AddAction(new ixveMexPause(6, 60));
+            _manager.AddGesture(leftSquareGesture);
 
             // This tracks the right knee, with two actions between three pauses.
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture6 = new GestureLibrary.senseGesture.ixveMexActionGesture("right_knee_up", senseJointType.KneeRight);
+            ixveMexActionGesture rightKneeUpGesture = new ixveMexActionGesture("right_knee_up", senseJointType.KneeRight);
 
-            newActionGesture6.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
-            newActionGesture6.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
-            newActionGesture6.SetBreakGestureTime(GestureLibrary.senseGesture.ixveMexActionGesture.BreakGesture.Middle);
-            newActionGesture6.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture6.AddAction(new GestureLibrary.senseGesture.ixveMexAction(96, 262, 18, 548, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture6.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            newActionGesture6.AddAction(new GestureLibrary.senseGesture.ixveMexAction(277, 81, 19, 594, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture6.AddAction(new GestureLibrary.senseGesture.ixveMexPause(6, 60));
-            _manager.AddGesture(newActionGesture6);
+            rightKneeUpGesture.SetScatter(ixveMexActionGesture.Scatter.L);
+            rightKneeUpGesture.SetDirection(ixveMexActionGesture.Direction.VERT);
+            rightKneeUpGesture.SetBreakGestureTime(ixveMexActionGesture.BreakGesture.Middle);
+            rightKneeUpGesture.AddAction(new ixveMexPause(6, 60));
+            rightKneeUpGesture.AddAction(new ixveMexAction(96, 262, 18, 548, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            rightKneeUpGesture.AddAction(new ixveMexPause(6, 60));
+            rightKneeUpGesture.AddAction(new ixveMexAction(277, 81, 19, 594, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            rightKneeUpGesture.AddAction(new ixveMexPause(6, 60));
+            _manager.AddGesture(rightKneeUpGesture);
 
-            GestureLibrary.senseGesture.ixveMexActionGesture newActionGesture7 = new GestureLibrary.senseGesture.ixveMexActionGesture("triangle", senseJointType.HandRight);
+            ixveMexActionGesture triangleGesture = new ixveMexActionGesture("triangle", senseJointType.HandRight);
 
-            newActionGesture7.SetScatter(GestureLibrary.senseGesture.ixveMexActionGesture.Scatter.L);
-            newActionGesture7.SetDirection(GestureLibrary.senseGesture.ixveMexActionGesture.Direction.VERT);
-            newActionGesture7.SetBreakGestureTime(GestureLibrary.senseGesture.ixveMexActionGesture.BreakGesture.Middle);
-            newActionGesture7.AddAction(new GestureLibrary.senseGesture.ixveMexPause(7, 60));
-            newActionGesture7.AddAction(new GestureLibrary.senseGesture.ixveMexAction(127, 189, 18, 380, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture7.AddAction(new GestureLibrary.senseGesture.ixveMexPause(7, 60));
-            newActionGesture7.AddAction(new GestureLibrary.senseGesture.ixveMexAction(245, 164, 20, 385, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture7.AddAction(new GestureLibrary.senseGesture.ixveMexPause(7, 60));
-            newActionGesture7.AddAction(new GestureLibrary.senseGesture.ixveMexAction(346, 9, 22, 501, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
-            newActionGesture7.AddAction(new GestureLibrary.senseGesture.ixveMexPause(7, 60));
-            _manager.AddGesture(newActionGesture7);
+            triangleGesture.SetScatter(ixveMexActionGesture.Scatter.L);
+            triangleGesture.SetDirection(ixveMexActionGesture.Direction.VERT);
+            triangleGesture.SetBreakGestureTime(ixveMexActionGesture.BreakGesture.Middle);
+            triangleGesture.AddAction(new ixveMexPause(7, 60));
+            triangleGesture.AddAction(new ixveMexAction(127, 189, 18, 380, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            triangleGesture.AddAction(new ixveMexPause(7, 60));
+            triangleGesture.AddAction(new ixveMexAction(245, 164, 20, 385, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            triangleGesture.AddAction(new ixveMexPause(7, 60));
+            triangleGesture.AddAction(new ixveMexAction(346, 9, 22, 501, GestureLibrary.AnalizatorRealTime.VectorInfo.AxisStatus.PLUS));
+            triangleGesture.AddAction(new ixveMexPause(7, 60));
+            _manager.AddGesture(triangleGesture);
         }
 
         /// <summary>
