@@ -313,8 +313,7 @@ namespace DorroDex
 		/// <returns></returns>
 		public byte[] FillMaskSceleton()
 		{ 
-			MaskSceleton ms = MaskSceleton();
-			return ms.Bones;
+			return MaskSceleton().Bones;
 		} // FillMaskSceleton
 
 		#endregion
@@ -603,9 +602,6 @@ namespace DorroDex
 			int a1 = (int)((numMarks * myThumbMarks.fThumb1Point / colRight));
 			int a2 = (int)((numMarks * myThumbMarks.fThumb2Point / colRight));
 			
-			if(_PlayMarks == null) 
-				return;
-					
 			// Equal thumbs give an empty array. PlayMarks accepts it, but IsMarksOk then turns
 			// playback off.
 			int newMarkLength = a2 - a1;

@@ -82,8 +82,7 @@ namespace IxveMex
         {
             // The pointer is copied into the project before Set(mark), so the skeleton and the
             // scene show the same frame.
-            int pointer = shemaMenControl1.PlayPointer;
-            (xnaVisual1.Project as SceletonXNA.SceletonProject).PlayPointer = pointer;
+            (xnaVisual1.Project as SceletonXNA.SceletonProject).PlayPointer = shemaMenControl1.PlayPointer;
             xnaVisual1.Mask = shemaMenControl1.FillMaskSceleton();
             IMark mark = shemaMenControl1.GetCurrentMark();
             xnaVisual1.Set(mark);

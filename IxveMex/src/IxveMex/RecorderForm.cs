@@ -118,10 +118,8 @@ namespace IxveMex
 
         private void VideoProviderOnOnNewFrame(Image file)
         {
-            var g = Graphics.FromImage(file);
             _video.BackgroundImage = file;
             _video.Refresh();
-            g.Dispose();
         }
 
         /// <summary>
@@ -237,7 +235,7 @@ namespace IxveMex
             }
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void FilterComboSelectedIndexChanged(object sender, EventArgs e)
         {
             if (_kinectDriver != null)
             {
@@ -476,7 +474,7 @@ namespace IxveMex
             this._filterCombo.Name = "_filterCombo";
             this._filterCombo.Size = new System.Drawing.Size(101, 21);
             this._filterCombo.TabIndex = 47;
-            this._filterCombo.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this._filterCombo.SelectedIndexChanged += new System.EventHandler(this.FilterComboSelectedIndexChanged);
             // 
             // label6
             // 
