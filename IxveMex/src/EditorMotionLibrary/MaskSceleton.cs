@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using GestureLibrary.Api;
+using GestureLibrary.Impl;
 
 namespace EditorMotionLibrary
 {
@@ -10,7 +11,7 @@ namespace EditorMotionLibrary
     /// </summary>
     public class MaskSceleton
     {
-        private byte[] _bones = new byte[20];
+        private byte[] _bones = new byte[Mark.JointCount];
         private FingerType _fingerLeft;
         private FingerType _fingerRight;
 

@@ -11,14 +11,11 @@ namespace SceletonXNA
         private senseJointType _from = senseJointType.End;
         private senseJointType _to = senseJointType.End;
 
-        /// <summary>
-        /// f and t become From and To, and s becomes Seat.
-        /// </summary>
-        public ManBone(senseJointType f, senseJointType t, bool s)
+        public ManBone(senseJointType from, senseJointType to, bool seat)
         {
-            _from = f;
-            _to = t;
-            _seat = s;
+            _from = from;
+            _to = to;
+            _seat = seat;
         }
         public bool Seat
         {
